@@ -34,7 +34,10 @@ public class CamPhoneControl : MonoBehaviour
 
     public void InsertCam()
     {
-        // This reads devices[1], so it throws when fewer than two cameras are present.
+        if (devices.Length < 2)
+        {
+            return;
+        }
         if (mCamera.deviceName == devices[1].name)
         {
             plane.transform.Rotate(new Vector3(0, 180, 0));

@@ -255,7 +255,7 @@ public struct WebCamDevice
 // The phone's two cameras; the default is the first.
 public class WebCamTexture : Texture
 {
-    public static readonly WebCamDevice[] devices = { new WebCamDevice { name = "BackCamera" }, new WebCamDevice { name = "FrontCamera" } };
+    public static WebCamDevice[] devices = { new WebCamDevice { name = "BackCamera" }, new WebCamDevice { name = "FrontCamera" } };
     public string deviceName = devices[0].name;
 
     public bool isPlaying { get; private set; }

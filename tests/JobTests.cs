@@ -82,6 +82,11 @@ public class JobTests
         Assert.False(phone.mCamera.isPlaying);
         phone.ShowViewInCam();
         Assert.True(phone.mCamera.isPlaying);
+        var both = WebCamTexture.devices;
+        WebCamTexture.devices = both[..1];
+        new JobTests();
+        Get<CamPhoneControl>("Camera").InsertCam();
+        WebCamTexture.devices = both;
     }
 
     [Fact]
