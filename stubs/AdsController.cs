@@ -4,7 +4,7 @@ using System;
 
 public class AdsController
 {
-    static readonly AdsController _instance = new AdsController();
+    static readonly AdsController _instance = new();
     public Action onVideoFinished;
 
     public static AdsController Instance() => _instance;

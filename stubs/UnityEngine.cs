@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: what src/ calls, and a player loop on game time that Engine.Run
-// advances. Each change that a player would see or hear is one console line.
+// advances. Each change a player would see or hear is one console line.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -252,7 +252,7 @@ public struct WebCamDevice
     public string name;
 }
 
-// The phone's two cameras; the default is the first.
+// The phone's two cameras.
 public class WebCamTexture : Texture
 {
     public static WebCamDevice[] devices = { new WebCamDevice { name = "BackCamera" }, new WebCamDevice { name = "FrontCamera" } };
