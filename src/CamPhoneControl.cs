@@ -61,13 +61,13 @@ public class CamPhoneControl : MonoBehaviour
     public void LoadMenuLevel()
     {
         mCamera.Stop();
-        // The scene loads three seconds later through asd, called by name. Renaming asd breaks
-        // this call.
-        Invoke("asd", 3);
+        // The scene loads three seconds later through LoadMenuScene, called by name, so renaming
+        // it breaks this call.
+        Invoke("LoadMenuScene", 3);
       
 
     }
-    void asd()
+    void LoadMenuScene()
     {
         SceneManager.LoadScene("01");
     }
